@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 
 namespace DevLib.Service
@@ -5,12 +6,19 @@ namespace DevLib.Service
     public static class SystemService
     {
         /// <summary>
-        /// Opens the URL in the default browser.
+        /// Opens the URL in the default browser; on Unix through xdg-open, as Mono does not hand URLs on.
         /// </summary>
         public static void ShowWebPage(string url)
         {
             LogWriter.Info($"Opening web page {url}");
-            Process.Start(url);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", url);
+            }
+            else
+            {
+                Process.Start(url);
+            }
         }
     }
 }

@@ -115,13 +115,13 @@ namespace DevLib.WizardFramework
 
         private void InitializeComponent()
         {
-            pnlHeader = new Panel { Name = "pnlHeader", Dock = DockStyle.Top, Height = 60, BackColor = Color.White };
+            pnlHeader = new Panel { Name = "pnlHeader", Dock = DockStyle.Top, Size = new Size(700, 60), BackColor = Color.White };
             Header1 = new Label { Name = "Header1", Location = new Point(20, 10), AutoSize = true, Font = new Font("Segoe UI", 11F, FontStyle.Bold) };
             Header2 = new Label { Name = "Header2", Location = new Point(20, 34), AutoSize = true, Font = new Font("Segoe UI", 9F) };
             Icon = new PictureBox { Name = "Icon", Location = new Point(640, 10), Size = new Size(40, 40), Anchor = AnchorStyles.Top | AnchorStyles.Right };
             Separator1 = new Label { Name = "Separator1", Dock = DockStyle.Bottom, Height = 2, BorderStyle = BorderStyle.Fixed3D };
             pnlContent = new Panel { Name = "pnlContent", Dock = DockStyle.Fill };
-            pnlButtons = new Panel { Name = "pnlButtons", Dock = DockStyle.Bottom, Height = 60 };
+            pnlButtons = new Panel { Name = "pnlButtons", Dock = DockStyle.Bottom, Size = new Size(700, 60) };
             Separator2 = new Label { Name = "Separator2", Dock = DockStyle.Top, Height = 2, BorderStyle = BorderStyle.Fixed3D };
             btnOpenFolder = NewButton("btnOpenFolder", "Open folder", 20, AnchorStyles.Top | AnchorStyles.Left);
             btnPrevious = NewButton("btnPrevious", "< &Back", 360, AnchorStyles.Top | AnchorStyles.Right);
