@@ -26,7 +26,7 @@ namespace WizardPages
       private int _downloadingStage;
       private bool _carrierDownloadInProgress = false;
       private bool _offerDownloadIsCompleted = true;
-      private bool _installCarrier = true;
+      private bool _installCarrier => DownloadCarrier;
       private long _previousProgress;
       private List<OfferInstallData> _offers = new List<OfferInstallData>();
       private DateTime _lastUpdateCalculated;
