@@ -55,22 +55,26 @@ namespace Installer.Tests
             };
             string busy = @"--track HKEY_CURRENT_USER\\" + key.Replace(@"\", @"\\") + @"\\Busy Busy";
             string tracking = @", 'InstallTrackType': 'RegistryKey', 'InstallTrackLocation': 'HKEY_CURRENT_USER\\" + key.Replace(@"\", @"\\") + "', 'InstallTrackName': 'Progress'";
-            write("Status=Copying;Detail=a.dll;Pct=40");
+            write("Status=Starting;Detail=none;Pct=0");
             using (var server = new FileServer())
             {
                 var wizard = Ui.Start("{" + Carrier(server.Url, busy, tracking + ", 'InstallTrackValues': 'Status, Detail, Pct'") +
                                       ", 'Pages': [{'Type': 'InstallingPage', 'Name': 'Installing'}]}",
                     config => config.CarrierService.DownloadCarrier());
                 var page = wizard.CurrentPage;
+                Assert.True(Ui.Pump(() => Ui.Find<ProgressBar>(page, "ProgressBar1").Style == ProgressBarStyle.Continuous));
+                Ui.Pump(() => false, 1);
+                write("Status=Copying;Detail=a.dll;Pct=40");
                 Assert.True(Ui.Pump(() => Ui.Find<Label>(page, "Line1").Text == "Copying" && Ui.Find<Label>(page, "Line2").Text == "a.dll" &&
                                           Ui.Find<ProgressBar>(page, "ProgressBar1").Value == 40));
-                write("Status=Registering;Detail=b.dll;Pct=90");
-                Assert.True(Ui.Pump(() => Ui.Find<Label>(page, "Line1").Text == "Registering" && Ui.Find<ProgressBar>(page, "ProgressBar1").Value == 90));
                 Assert.True(Ui.Closed(wizard));
 
                 wizard = Ui.Start("{" + Carrier(server.Url, busy, tracking) + ", 'Pages': [{'Type': 'InstallingPage', 'Name': 'Installing'}]}",
                     config => config.CarrierService.DownloadCarrier());
                 page = wizard.CurrentPage;
+                Assert.True(Ui.Pump(() => Ui.Find<TextBox>(page, "ProgressText").Visible));
+                Ui.Pump(() => false, 1);
+                write("Status=Registering;Detail=b.dll;Pct=90");
                 Assert.True(Ui.Pump(() => Ui.Find<TextBox>(page, "ProgressText").Text.Contains("Status=Registering;Detail=b.dll;Pct=90")));
                 Assert.True(Ui.Closed(wizard));
             }

@@ -73,16 +73,27 @@ namespace DevLib.Utilities.RegistryHelpers
 
         public event EventHandler<RegistryChangeEventArgs> Changed;
 
+        /// <summary>
+        /// Starts polling; Changed is raised for changes made from now on.
+        /// </summary>
         public void Start()
         {
             _running = true;
-            _thread = new Thread(Poll) { IsBackground = true };
+            string values = RegistryHelper.Instance().GetValues(_keyPath);
+            _thread = new Thread(() => Poll(values)) { IsBackground = true };
             _thread.Start();
         }
 
+        /// <summary>
+        /// Stops polling; once it returns, Changed is not raised again.
+        /// </summary>
         public void Stop()
         {
             _running = false;
+            if (_thread != null && _thread != Thread.CurrentThread)
+            {
+                _thread.Join();
+            }
         }
 
         public void Dispose()
@@ -90,18 +101,17 @@ namespace DevLib.Utilities.RegistryHelpers
             Stop();
         }
 
-        private void Poll()
+        private void Poll(string last)
         {
-            string last = null;
             while (_running)
             {
+                Thread.Sleep(200);
                 string values = RegistryHelper.Instance().GetValues(_keyPath);
-                if (values != last)
+                if (values != last && _running)
                 {
                     last = values;
                     Changed?.Invoke(this, new RegistryChangeEventArgs());
                 }
-                Thread.Sleep(200);
             }
         }
     }
