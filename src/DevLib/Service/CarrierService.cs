@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using DevLib.Model;
 using Newtonsoft.Json;
 
@@ -45,14 +44,9 @@ namespace DevLib.Service
         public bool DownloadCarrier()
         {
             ErrorInDownloadingCarrier = false;
-            CarrierDownloadBytesReceived = 0;
-            CarrierDownloadTotalBytesToReceive = 0;
-            CarrierDownloadProgressPercentage = 0;
             try
             {
-                string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Installer", "Carrier")).FullName;
-                _carrierPath = Path.Combine(folder, Path.GetFileName(new Uri(CarrierUrl).LocalPath));
-                WebExtensions.Download(CarrierUrl, _carrierPath, (received, total, percentage) =>
+                _carrierPath = WebExtensions.Download(CarrierUrl, "Carrier", (received, total, percentage) =>
                 {
                     CarrierDownloadBytesReceived = received;
                     CarrierDownloadTotalBytesToReceive = total;

@@ -25,9 +25,7 @@ namespace DevLib.Service
             {
                 try
                 {
-                    string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Installer", "Offers", offer.OfferId)).FullName;
-                    string path = Path.Combine(folder, Path.GetFileName(new Uri(offer.URL).LocalPath));
-                    WebExtensions.Download(offer.URL, path);
+                    string path = WebExtensions.Download(offer.URL, Path.Combine("Offers", offer.OfferId));
                     LogWriter.Info($"Installing offer {offer.OfferId}: {path} {offer.CommandLine}");
                     using (Process process = Process.Start(new ProcessStartInfo(path, offer.CommandLine) { UseShellExecute = false }))
                     {
