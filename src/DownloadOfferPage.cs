@@ -245,6 +245,8 @@ namespace WizardPages
 
       InitialProgressBar();
 
+      // The old timer may still be ticking below 100 percent.
+      this._timer.Dispose();
       this._timer = new Timer();
       this._timer.Interval = 10;
       this._timer.Start();

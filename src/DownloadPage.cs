@@ -186,8 +186,7 @@ namespace WizardPages
             // and reads.
             this.BeginInvoke(new Action(RunOfferInstaller));
          }
-
-         if (InstallOffers)
+         else if (InstallOffers)
          {
             foreach (OfferData offer in OfferService.Instance.GetOfferData())
             {
@@ -252,6 +251,7 @@ namespace WizardPages
                };
 
                process.Start();
+               process.Dispose();
                LogWriter.Info("OfferInstaller process started");
                OfferInstallerConfig offerInstallerConfig = new OfferInstallerConfig
                {
@@ -324,8 +324,8 @@ namespace WizardPages
       {
          if (ShowErrorRetryMessage() == DialogResult.Cancel)
          {
-            // Cancel aborts the whole wizard. Retry restarts the download and creates a new timer,
-            // because the old one unhooked itself or stays on its earlier handler.
+            // Cancel aborts the whole wizard. Retry restarts the download and replaces the timer,
+            // disposing the old one, which may still be ticking.
             _wizard.DialogResult = DialogResult.Abort;
             _wizard.Close();
          }
@@ -334,6 +334,7 @@ namespace WizardPages
             StartCarrierDownload();
             InitialProgressBar();
 
+            _timer.Dispose();
             _timer = new Timer { Interval = 10 };
             _timer.Start();
             _timer.Tick += _timer_Tick;

@@ -89,14 +89,14 @@ namespace WizardPages
 
             if (InstallOffers && BundleConfig.UseOfferInstaller)
             {
-                // When the external offer installer is used, this page starts no carrier install
-                // itself. The page then advances only from RunOfferInstaller's finally block.
-                // BeginInvoke runs the method on the UI thread after ShowPage returns.
+                // When the external offer installer is used, it installs the offers, and it moves
+                // the page on only when no carrier is installed; otherwise the carrier install
+                // below does. BeginInvoke runs the method on the UI thread after ShowPage returns.
                 BeginInvoke((Action) RunOfferInstaller);
             }
-            else
+            if (!InstallOffers || !BundleConfig.UseOfferInstaller || InstallCarrier)
             {
-                if (InstallOffers && !IsDisplayingOnEditor)
+                if (InstallOffers && !BundleConfig.UseOfferInstaller && !IsDisplayingOnEditor)
                 {
                     var ofd = new OfferSelectionLogic();
                     var offersInstallData = ofd.GetOffersInstallData();
@@ -110,8 +110,7 @@ namespace WizardPages
                 if (BundleConfig.CarrierService != null && InstallCarrier)
                 {
                     // This must run before Install starts so the carrier receives the extra
-                    // arguments. Each call appends to the command line, and nothing resets it
-                    // here, so a second run repeats the arguments.
+                    // arguments.
                     ProcessCarrierCommandLineFromPages();
 
                     _arCarrier = new Func<string>(BundleConfig.CarrierService.Install).BeginInvoke(OnCarrierInstalled, null);
@@ -174,6 +173,12 @@ namespace WizardPages
                 _regMonitor = new RegistryChangeMonitor(BundleConfig.CarrierService.InstallTrackLocation);
                 _regMonitor.Changed += OnRegChanged;
                 _regMonitor.Start();
+                // The carrier install may have ended before the monitor existed, when
+                // OnCarrierInstalled found none to stop.
+                if (_arCarrier.IsCompleted)
+                {
+                    _regMonitor.Dispose();
+                }
             }
         }
 
@@ -219,6 +224,7 @@ namespace WizardPages
                     // WorkingDirectory, which is the assembly folder.
                     var offerInstaller = new Process { StartInfo = new ProcessStartInfo("OfferInstaller.exe") { WorkingDirectory = currentAssembyDir } };
                     offerInstaller.Start();
+                    offerInstaller.Dispose();
                     LogWriter.Info("OfferInstaller process started");
 
                     var offerInstallerConfig = new OfferInstallerConfig
@@ -426,6 +432,7 @@ namespace WizardPages
 
         private void ProcessCarrierCommandLineFromPages()
         {
+            BundleConfig.CarrierService.RuntimeInstallCommandLine = "";
             foreach (WizardPageBase page in _wizard.WizardPages)
             {
                 ProcessCarrierCommandLineFromPage(page);

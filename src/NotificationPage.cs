@@ -85,8 +85,6 @@ namespace WizardPages
                 };
             }
 
-            EventService.BundleDoNotShow(_doNotShowThisAgain);
-
             _popup.Closing += Popup_Closing;
             // Aligns the popup's right edge with the button's right edge: with a 120-wide form and
             // a button at screen X 500, width 32, the popup starts at 500 - 120 + 32 = 412.
@@ -102,6 +100,7 @@ namespace WizardPages
         private void Popup_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
             _doNotShowThisAgain = _settingsForm.DoNotShowThisAgain;
+            EventService.BundleDoNotShow(_doNotShowThisAgain);
             // Only ever turns notifications off; unchecking later does not set ShowNotification
             // back to true.
             if (_doNotShowThisAgain)

@@ -85,8 +85,8 @@ namespace WizardPages
             // A prompt is needed only when both radio buttons are shown and neither is checked.
             bool bothSelectorsMissing = Yes.Visible && No.Visible && !Yes.Checked && !No.Checked;
 
-            // Whenever btnYes is visible, the selection prompt is shown on every Next click.
-            bool btnSelectorMissing = btnYes.Visible;
+            // With btnYes visible, the selection prompt is shown until the offer is accepted.
+            bool btnSelectorMissing = btnYes.Visible && _offerData.IsAccepted != true;
 
             if (bothSelectorsMissing || btnSelectorMissing)
             {

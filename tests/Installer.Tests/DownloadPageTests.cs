@@ -32,6 +32,21 @@ namespace Installer.Tests
         }
 
         [Fact]
+        public void With_the_offer_helper_the_page_does_not_install_the_offers_itself()
+        {
+            string marker = Guid.NewGuid().ToString("N");
+            using (var server = new FileServer())
+            {
+                var wizard = Ui.Start("{'UseOfferInstaller': true, 'CarrierService': {'ProductName': 'Demo', 'CarrierUrl': '" + server.Url + "'}, " +
+                                      "'Offers': [{'OfferId': 'o1', 'URL': '" + server.Url + "', 'CommandLine': '--offer " + marker + "'}], " +
+                                      "'Pages': [{'Type': 'DownloadPage', 'Name': 'Download', 'Properties': {'InstallOffers': true}}]}");
+                Assert.True(Ui.Closed(wizard));
+                wizard.WizardPages.OfType<IWaitForCompletion>().Single().WaitForCompletion();
+            }
+            Assert.DoesNotContain("--offer " + marker, File.ReadAllText(Ui.SetupLog));
+        }
+
+        [Fact]
         public void An_unreachable_carrier_url_sets_the_download_error()
         {
             var carrier = new CarrierService { CarrierUrl = $"http://127.0.0.1:{FileServer.FreePort()}/Setup.exe" };

@@ -43,6 +43,20 @@ namespace Installer.Tests
         }
 
         [Fact]
+        public void With_the_offer_helper_the_carrier_is_still_installed()
+        {
+            string installed = Ui.NewTempPath("Demo.exe");
+            using (var server = new FileServer())
+            {
+                var wizard = Ui.Start("{'UseOfferInstaller': true, " + Carrier(server.Url, "--install " + installed) + ", 'Pages': [{'Type': 'InstallingPage', 'Name': 'Installing'}]}",
+                    config => config.CarrierService.DownloadCarrier());
+                Assert.True(Ui.Closed(wizard));
+                ((IWaitForCompletion)wizard.CurrentPage).WaitForCompletion();
+            }
+            Assert.True(File.Exists(installed));
+        }
+
+        [Fact]
         public void Shows_the_progress_that_the_installer_writes_to_the_registry()
         {
             string key = @"Software\InstallerTests\" + Guid.NewGuid().ToString("N");

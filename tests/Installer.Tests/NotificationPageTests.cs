@@ -80,5 +80,21 @@ namespace Installer.Tests
             // The page's progress timer outlives the closed window; in the program the message loop ends with it.
             ((Timer)typeof(DownloadOfferPage).GetField("_timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard.CurrentPage)).Stop();
         }
+
+        [Fact]
+        public void Retry_installs_the_offer_again_and_moves_on_once()
+        {
+            int port = FileServer.FreePort();
+            FileServer server = null;
+            Ui.Answer(DialogResult.Retry, () => server = new FileServer(port));
+            var wizard = Ui.Start("{'BundleInfo': {'URL': 'http://127.0.0.1:" + port + "/Setup.exe', 'ProductName': 'Demo Cleaner', 'OfferId': 'o-retry', 'CommandLine': '--offer retry'}, " +
+                                  "'Offers': [{'OfferId': 'o1', 'PageName': 'Offer1'}, {'OfferId': 'o2', 'PageName': 'Offer2'}], " +
+                                  "'Pages': [{'Type': 'DownloadOfferPage', 'Name': 'DownloadOffer'}, {'Type': 'OfferPage', 'Name': 'Offer1'}, {'Type': 'OfferPage', 'Name': 'Offer2'}]}");
+            Assert.True(Ui.Pump(() => wizard.CurrentPage is OfferPage));
+            Ui.Pump(() => false, 1);
+            Assert.Equal("Offer1", wizard.CurrentPage.PageName);
+            server.Dispose();
+            wizard.Close();
+        }
     }
 }

@@ -77,5 +77,20 @@ namespace Installer.Tests
             Next(wizard);
             Assert.True(Accepted);
         }
+
+        [Fact]
+        public void An_offer_accepted_with_the_Yes_button_is_not_prompted_for_again_after_Back()
+        {
+            var wizard = Ui.Start("{'Offers': [{'OfferId': 'o1', 'RegistryName': 'Demo Cleaner', 'PageName': 'Offer1'}, {'OfferId': 'o2', 'PageName': 'Offer2'}], " +
+                                  "'Pages': [{'Type': 'OfferPage', 'Name': 'Offer1', 'Controls': {'btnYes': {'Visible': true}, 'btnNo': {'Visible': true}}}, {'Type': 'OfferPage', 'Name': 'Offer2'}]}");
+            Ui.Click(wizard.CurrentPage, "btnYes");
+            Ui.Click(wizard.CurrentPage, "btnPrevious");
+            var answer = Ui.Answer(DialogResult.No);
+            Ui.Click(wizard.CurrentPage, "btnNext");
+            answer.Stop();
+            Assert.Equal("Offer2", wizard.CurrentPage.PageName);
+            Assert.True(Accepted);
+            wizard.Close();
+        }
     }
 }

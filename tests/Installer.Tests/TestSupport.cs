@@ -76,9 +76,9 @@ namespace Installer.Tests
         }
 
         /// <summary>
-        /// Answers the next message box with the result, from inside its modal loop.
+        /// Answers the next message box with the result, from inside its modal loop, after running first.
         /// </summary>
-        public static void Answer(DialogResult result)
+        public static System.Windows.Forms.Timer Answer(DialogResult result, Action first = null)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
@@ -87,10 +87,12 @@ namespace Installer.Tests
                 if (box != null)
                 {
                     timer.Stop();
+                    first?.Invoke();
                     box.DialogResult = result;
                 }
             };
             timer.Start();
+            return timer;
         }
     }
 
