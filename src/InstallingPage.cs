@@ -98,8 +98,8 @@ namespace WizardPages
             {
                 if (InstallOffers && !BundleConfig.UseOfferInstaller && !IsDisplayingOnEditor)
                 {
-                    var ofd = new OfferSelectionLogic();
-                    var offersInstallData = ofd.GetOffersInstallData();
+                    var offerSelectionLogic = new OfferSelectionLogic();
+                    var offersInstallData = offerSelectionLogic.GetOffersInstallData();
                     if (offersInstallData.Count > 0)
                     {
                         _arOffers = new Func<List<OfferInstallData>, BundleConfig, string>(OfferInstallationService.Instance.Install)
@@ -205,24 +205,24 @@ namespace WizardPages
         {
             try
             {
-                var ofd = new OfferSelectionLogic();
-                var offersInstallData = ofd.GetOffersInstallData();
+                var offerSelectionLogic = new OfferSelectionLogic();
+                var offersInstallData = offerSelectionLogic.GetOffersInstallData();
                 if (offersInstallData.Count == 0)
                 {
                     LogWriter.Info("No Offers to install");
                     return;
                 }
 
-                var currentAssembyDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                LogWriter.Info($"OfferInstaller DirectoryName : {currentAssembyDir}");
-                var offerInstallerFile = Path.Combine(currentAssembyDir, "OfferInstaller.exe");
+                var currentAssemblyDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                LogWriter.Info($"OfferInstaller DirectoryName : {currentAssemblyDir}");
+                var offerInstallerFile = Path.Combine(currentAssemblyDir, "OfferInstaller.exe");
                 LogWriter.Info($"OfferInstaller file path: {offerInstallerFile}");
 
                 if (File.Exists(offerInstallerFile))
                 {
                     // The program is named without a path. With shell execute it is looked up in
                     // WorkingDirectory, which is the assembly folder.
-                    var offerInstaller = new Process { StartInfo = new ProcessStartInfo("OfferInstaller.exe") { WorkingDirectory = currentAssembyDir } };
+                    var offerInstaller = new Process { StartInfo = new ProcessStartInfo("OfferInstaller.exe") { WorkingDirectory = currentAssemblyDir } };
                     offerInstaller.Start();
                     offerInstaller.Dispose();
                     LogWriter.Info("OfferInstaller process started");
@@ -451,16 +451,16 @@ namespace WizardPages
         /// Walks every nested control. Only enabled and visible ICommandLine controls add their
         /// arguments, each with a leading space.
         /// </summary>
-        private void ProcessCarrierCommandLineFromControl(Control cnt)
+        private void ProcessCarrierCommandLineFromControl(Control control)
         {
-            var released = cnt as ICommandLine;
-            if (released != null && cnt.Enabled && cnt.Visible)
+            var commandLineControl = control as ICommandLine;
+            if (commandLineControl != null && control.Enabled && control.Visible)
             {
-                BundleConfig.CarrierService.RuntimeInstallCommandLine = BundleConfig.CarrierService.RuntimeInstallCommandLine + " " + released.GetCarrierCommandLine();
+                BundleConfig.CarrierService.RuntimeInstallCommandLine = BundleConfig.CarrierService.RuntimeInstallCommandLine + " " + commandLineControl.GetCarrierCommandLine();
             }
-            foreach (Control control in cnt.Controls)
+            foreach (Control child in control.Controls)
             {
-                ProcessCarrierCommandLineFromControl(control);
+                ProcessCarrierCommandLineFromControl(child);
             }
         }
     }
