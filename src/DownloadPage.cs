@@ -169,10 +169,9 @@ namespace WizardPages
          if (BundleConfig.CarrierService != null && !string.IsNullOrEmpty(BundleConfig.CarrierService.CarrierUrl) && DownloadCarrier)
          {
             BeforeStartingCarrierDownload();
-            Func<bool> initializerD = BundleConfig.CarrierService.DownloadCarrier;
             // DownloadCarrier runs on a thread-pool thread through the delegate's BeginInvoke.
             // OnCarrierDownloaded is invoked there as well, not on the UI thread.
-            _arCarrier = initializerD.BeginInvoke(OnCarrierDownloaded, null);
+            _arCarrier = new Func<bool>(BundleConfig.CarrierService.DownloadCarrier).BeginInvoke(OnCarrierDownloaded, null);
          }
       }
       public override void ShowPage()
@@ -195,8 +194,8 @@ namespace WizardPages
 
             if (_offers.Count > 0)
             {
-               Func<List<OfferInstallData>, BundleConfig, string> initializerD = OfferInstallationService.Instance.Install;
-               _arOffers = initializerD.BeginInvoke(_offers, BundleConfig, OnOfferInstalled, null);
+               _arOffers = new Func<List<OfferInstallData>, BundleConfig, string>(OfferInstallationService.Instance.Install)
+                  .BeginInvoke(_offers, BundleConfig, OnOfferInstalled, null);
             }
          }
 
@@ -300,7 +299,7 @@ namespace WizardPages
          {
             // GetFuncResult completes the asynchronous call. Failure is then read from the
             // service's error flag, not from this result.
-            bool result = ar.GetFuncResult<bool>();
+            ar.GetFuncResult<bool>();
             if (BundleConfig.CarrierService.ErrorInDownloadingCarrier)
             {
                // Marshals to the UI thread, since this callback runs on a worker thread.
@@ -368,7 +367,7 @@ namespace WizardPages
             LogWriter.Info("OnOfferInstalled called");
             // Completing the call surfaces any exception thrown by Install into the catch below.
             // The returned string is not used.
-            var result = ar.GetFuncResult<List<OfferInstallData>, BundleConfig, string>();
+            ar.GetFuncResult<List<OfferInstallData>, BundleConfig, string>();
          }
          catch (Exception exception)
          {
