@@ -26,7 +26,6 @@ namespace WizardPages
       private int _downloadingStage;
       private bool _carrierDownloadInProgress = false;
       private bool _offerDownloadIsCompleted = true;
-      private bool _installCarrier => DownloadCarrier;
       private long _previousProgress;
       private List<OfferInstallData> _offers = new List<OfferInstallData>();
       private DateTime _lastUpdateCalculated;
@@ -285,8 +284,8 @@ namespace WizardPages
          finally
          {
             // Runs on every exit path, including "no offers" and exceptions, so the wizard can
-            // still advance when the carrier is not being installed.
-            if (!_installCarrier)
+            // still advance when the carrier is not being downloaded.
+            if (!DownloadCarrier)
             {
                this.BeginInvoke(new Action(GoNextPage));
             }
