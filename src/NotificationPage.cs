@@ -34,7 +34,7 @@ namespace WizardPages
                 UpdateOffersInfo();
             }
 
-            DevLib.Service.NotificationBundleService.Instance.SaveNotificaitonInfoFile();
+            DevLib.Service.NotificationBundleService.Instance.SaveNotificationInfoFile();
             return base.BeforeGoingNextPage();
         }
 
@@ -65,7 +65,7 @@ namespace WizardPages
         {
             UpdateOffersInfo();
             DevLib.Service.EventService.OfferDeclined(_offerData.OfferId);
-            DevLib.Service.NotificationBundleService.Instance.SaveNotificaitonInfoFile();
+            DevLib.Service.NotificationBundleService.Instance.SaveNotificationInfoFile();
             _wizard.Close();
         }
 
@@ -94,7 +94,7 @@ namespace WizardPages
             SettingsButton.Enabled = false;
 
             UpdateOffersInfo();
-            DevLib.Service.NotificationBundleService.Instance.SaveNotificaitonInfoFile();
+            DevLib.Service.NotificationBundleService.Instance.SaveNotificationInfoFile();
         }
 
         private void Popup_Closing(object sender, ToolStripDropDownClosingEventArgs e)
@@ -111,7 +111,7 @@ namespace WizardPages
             SettingsButton.Enabled = true;
             // Cleared so Form_LocationChanged does not hide a popup that is already closed.
             _popup = null;
-            DevLib.Service.NotificationBundleService.Instance.SaveNotificaitonInfoFile();
+            DevLib.Service.NotificationBundleService.Instance.SaveNotificationInfoFile();
         }
 
         private void UpdateOffersInfo()
@@ -123,10 +123,10 @@ namespace WizardPages
             }
         }
 
-        public override void BeforeHidingNotofication()
+        public override void BeforeHidingNotification()
         {
             DevLib.Service.EventService.OfferHidden(_offerData.OfferId);
-            base.BeforeHidingNotofication();
+            base.BeforeHidingNotification();
         }
 
         protected override void Dispose(bool disposing)

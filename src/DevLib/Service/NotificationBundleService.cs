@@ -27,7 +27,7 @@ namespace DevLib.Service
 
         public NotificationData NotificationInfo { get; }
 
-        public void SaveNotificaitonInfoFile()
+        public void SaveNotificationInfoFile()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(InfoFilePath));
             File.WriteAllText(InfoFilePath, JsonConvert.SerializeObject(NotificationInfo, Formatting.Indented));

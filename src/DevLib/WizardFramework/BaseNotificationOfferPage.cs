@@ -25,7 +25,7 @@ namespace DevLib.WizardFramework
         /// <summary>
         /// Called when the window closes while this page shows.
         /// </summary>
-        public virtual void BeforeHidingNotofication()
+        public virtual void BeforeHidingNotification()
         {
         }
     }

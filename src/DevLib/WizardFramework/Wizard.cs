@@ -73,7 +73,7 @@ namespace DevLib.WizardFramework
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            (_current as BaseNotificationOfferPage)?.BeforeHidingNotofication();
+            (_current as BaseNotificationOfferPage)?.BeforeHidingNotification();
             base.OnFormClosing(e);
         }
 
